@@ -16,8 +16,6 @@ namespace BelveTia.Crypto
                 throw new ArgumentNullException("sharedSecret");
             }
 
-            byte[] n_EncryptedData = null;
-
             Rfc2898DeriveBytes v_RandomKey = new Rfc2898DeriveBytes(sharedSecret, _salt);
 
             //Set up
@@ -38,10 +36,8 @@ namespace BelveTia.Crypto
                     }
                 }
 
-                n_EncryptedData = v_DataStream.ToArray();
+                return v_DataStream.ToArray();
             }
-
-            return n_EncryptedData;
         }
 
         public static byte[] Decrypt(byte[] cipherText, string sharedSecret)
